@@ -20,8 +20,8 @@ public class ShowLife : MonoBehaviour
     // The countdown only shows while lives are below max; at max there is nothing to refill.
     if (Singleton<LifeManager>.Instance.Life < Singleton<LifeManager>.Instance.LifeMax)
     {
-      // Seconds are not zero-padded: 65 seconds shows as "(1:5)".
-      this.TextLifeTime.text = string.Format("({0}:{1})", Singleton<LifeManager>.Instance.LifeRestSec / 60,
+      // Seconds are padded to two digits: 65 seconds shows as "(1:05)".
+      this.TextLifeTime.text = string.Format("({0}:{1:00})", Singleton<LifeManager>.Instance.LifeRestSec / 60,
                                                           Singleton<LifeManager>.Instance.LifeRestSec % 60);
     }
     else
