@@ -145,6 +145,7 @@ namespace UnityEngine
             foreach (GameObject go in _Objects)
             {
                 go.Destroyed = true;
+                go.Components.ForEach(c => c.Destroyed = true);
             }
             foreach (List<Object> list in Assets.Values)
             {
