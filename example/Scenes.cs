@@ -33,7 +33,6 @@ public static class Scenes
         var canvas = Make("Canvas", null);
         var canvasRect = canvas.GetComponent<RectTransform>();
         canvasRect.rect = new Rect(0, 0, Define.BASE_SCREEN_W, Define.BASE_SCREEN_H);
-        var shop = canvas.AddComponent<MenuShop>();
         Transform c = canvas.transform;
 
         // The floor list. Its content carries the menu itself: SceneMenu needs a MenuScroll beside
@@ -46,6 +45,9 @@ public static class Scenes
         var movie = content.AddComponent<MenuMovie>();
         var support = content.AddComponent<MenuSupport>();
         content.AddComponent<Share>();
+        // Scripts update in the order they were added: the screens that read the back key come
+        // before the panels that close on it, so one press does one thing.
+        var shop = canvas.AddComponent<MenuShop>();
         select.Menu = menu;
         select.CanvasRect = canvasRect;
 
@@ -167,12 +169,12 @@ public static class Scenes
         var platform = Make<SwitchPlatform>("SwitchPlatform", p);
         platform.AndroidObject = new[] { Make("AndroidOnly", platform.transform) };
         platform.IOSObject = new[] { Make("IOSOnly", platform.transform) };
-        Help("first_manual", p);
 
-        // Retry, with the video offer when no lives are left.
+        // Retry, with the video offer when no lives are left. It reads the back key before the
+        // panels that close on it.
         Button retryButton = AddButton("Retry", p, null);
-        var movie = retryButton.gameObject.AddComponent<MenuMovie>();
         var retry = retryButton.gameObject.AddComponent<Retry>();
+        var movie = retryButton.gameObject.AddComponent<MenuMovie>();
         retryButton.onClick.AddListener(retry.OnTouchButton);
         retry.Hud = AddPanel("RetryPanel", c);
         retry.AdRetry = Rectangle("AdRetry", c, AdRectangle.AdType.Retry);
@@ -188,6 +190,7 @@ public static class Scenes
         back.Ad = Rectangle("AdBack", c, AdRectangle.AdType.Back);
         AddButton("ReturnYes", back.Hud.transform, back.OnTouch);
         AddButton("ReturnNo", back.Hud.transform, back.OnTouchClose);
+        Help("first_manual", p);
 
         // Clear, failed and review.
         game.ClearUI = AddPanel("Clear", c);

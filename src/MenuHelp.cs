@@ -23,11 +23,15 @@ public class MenuHelp : MonoBehaviour
         UIHelper.IsShowUI = true;
         Singleton<SoundManager>.Instance.PlaySe(SoundManager.Se.Decide);
 
-        // With no GameManager instance, the menu's half banner is hidden here and shown again in
-        // OnClose.
+        // The half banner is hidden here and shown again in OnClose: the menu's with no
+        // GameManager instance, else the floor's.
         if (Singleton<GameManager>.Instance == null)
         {
             AdHalfBannerMenu.Hide();
+        }
+        else
+        {
+            Singleton<GameManager>.Instance.HalfBanner.Hide();
         }
     }
 

@@ -29,6 +29,13 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(_Console);
         Host.Reset();
+        // What a test may change outside the save goes back as a fresh install has it.
+        Screen.width = 1920;
+        Screen.height = 1080;
+        MenuMovie.Interval = Define.MOVIE_INTERVAL_SEC;
+        VideoManager.Weight = new[] { 100, 100 };
+        Soomla.Store.StoreInventory.SetItemBalance(Define.PURCHASE_ITEM_ID, 0);
+        UnityEngine.Advertisements.Advertisement.isShowing = false;
     }
 
     /// <summary>

@@ -38,17 +38,10 @@ public class MovieTest : GameTest
         Save.Game.Life = 0;
         Save.Game.TimeStampLife = Life.NowTime.Ticks;
         MenuMovie.Interval = 1800;
-        try
-        {
-            Play("press Start", "wait 2");
-            Save.Game.TimeStampMovie = Life.NowTime.Ticks - 1000 * System.TimeSpan.TicksPerSecond;
-            string log = Play("press Start", "look");
-            Assert.Contains("button MovieYes: not pressable", log);
-            Assert.Equal(string.Format(Define.TEXT_MENU_MOVIE_REST_TIME, 13, 20), TextOf("MovieText"));
-        }
-        finally
-        {
-            MenuMovie.Interval = Define.MOVIE_INTERVAL_SEC;
-        }
+        Play("press Start", "wait 2");
+        Save.Game.TimeStampMovie = Life.NowTime.Ticks - 1000 * System.TimeSpan.TicksPerSecond;
+        string log = Play("press Start", "look");
+        Assert.Contains("button MovieYes: not pressable", log);
+        Assert.Equal(string.Format(Define.TEXT_MENU_MOVIE_REST_TIME, 13, 20), TextOf("MovieText"));
     }
 }
