@@ -8,7 +8,6 @@ public static class AdColony
     public static Action<bool> OnVideoFinished;
     public static string AppId;
     public static List<string> Zones = new List<string>();
-    public static int ShowCount;
 
     public static void Configure(string version, string appId, params string[] zoneIds)
     {
@@ -26,7 +25,6 @@ public static class AdColony
     public static void ShowV4VC(bool popup, string zoneId)
     {
         Console.WriteLine("[AdColony] ShowV4VC " + zoneId);
-        ShowCount++;
         OnV4VCResult?.Invoke(true, "", 0);
         OnVideoFinished?.Invoke(true);
     }

@@ -20,7 +20,6 @@ namespace UnityEngine.Advertisements
         public static bool isSupported = true;
         public static bool isShowing;
         public static string AppId;
-        public static int ShowCount;
 
         public static void Initialize(string appId, bool testMode)
         {
@@ -37,7 +36,6 @@ namespace UnityEngine.Advertisements
         public static void Show(string placement, ShowOptions options)
         {
             Console.WriteLine("[UnityAds] Show " + placement);
-            ShowCount++;
             isShowing = true;
             options?.resultCallback?.Invoke(ShowResult.Finished);
             isShowing = false;

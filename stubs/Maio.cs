@@ -14,7 +14,6 @@ public static class Maio
     public static Action<string> OnClosedAd;
     public static Action<string, FailReason> OnFailed;
     public static string AppId;
-    public static int ShowCount;
 
     public static void Start(string appId)
     {
@@ -31,7 +30,6 @@ public static class Maio
     public static void Show()
     {
         Console.WriteLine("[Maio] Show");
-        ShowCount++;
         OnFinishedAd?.Invoke("", 0, false, "");
         OnClosedAd?.Invoke("");
     }
