@@ -21,6 +21,9 @@ public class StageButtonTest : GameTest
         Assert.Equal(0.5f, list.verticalNormalizedPosition);
         Play("press StageList/1", "wait 1");
         Assert.Equal(0, list.verticalNormalizedPosition);
+        // A fling down past floor 1 comes back to it.
+        Play("drag StageList 600", "wait 1");
+        Assert.Equal(0, list.verticalNormalizedPosition);
         Play("drag StageList/1 -300", "press StageStart", "wait 1");
         Assert.Equal("stage2", Application.loadedLevelName);
         Assert.Equal(1, GameManager.StageIndex);

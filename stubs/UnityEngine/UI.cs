@@ -78,7 +78,8 @@ namespace UnityEngine.UI
         }
     }
 
-    // A drag moves the content by its delta; once let go, the content glides on and slows down.
+    // A drag moves the content by its delta; once let go, the content glides on and slows down,
+    // and comes back within its bounds (normalized position 0 to 1), stopping at the end.
     public class ScrollRect : MonoBehaviour
     {
         public RectTransform content;
@@ -110,10 +111,18 @@ namespace UnityEngine.UI
 
         protected virtual void LateUpdate()
         {
-            if (_Dragging || velocity.magnitude < 1f) return;
-            Scroll(velocity.y * Time.deltaTime);
-            velocity = velocity * (float)Math.Pow(0.135, Time.deltaTime);
-            if (velocity.magnitude < 1f) velocity = Vector2.zero;
+            if (_Dragging) return;
+            if (velocity.magnitude >= 1f)
+            {
+                Scroll(velocity.y * Time.deltaTime);
+                velocity = velocity * (float)Math.Pow(0.135, Time.deltaTime);
+                if (velocity.magnitude < 1f) velocity = Vector2.zero;
+            }
+            float bound = Math.Min(Math.Max(verticalNormalizedPosition, 0f), 1f);
+            if (bound == verticalNormalizedPosition) return;
+            if (content != null) content.anchoredPosition += new Vector2(0, (verticalNormalizedPosition - bound) * content.rect.height);
+            verticalNormalizedPosition = bound;
+            velocity = Vector2.zero;
         }
 
         private void Scroll(float dy)
