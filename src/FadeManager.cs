@@ -73,9 +73,11 @@ public class FadeManager : Singleton<FadeManager>
             }
 
             if( OnFinished != null ) {
-                OnFinished();
-                // Cleared after the call so the callback runs only once per fade.
+                Action func = OnFinished;
+                // Cleared before the call so the callback runs only once per fade, and a fade it
+                // starts keeps its own callback.
                 OnFinished = null;
+                func();
             }
         }
     }

@@ -125,6 +125,7 @@ public class MenuStageFloor : MonoBehaviour
       FileStream fs = new FileStream(path, FileMode.Open);
       BinaryReader bin = new BinaryReader(fs);
       byte[] data = bin.ReadBytes((int)bin.BaseStream.Length);
+      bin.Close();
       // LoadImage resizes the texture to the image, so the screen size given here is only a
       // starting size.
       Texture2D tex = new Texture2D(Screen.width, Screen.height);

@@ -151,6 +151,9 @@ public class StageInit : MonoBehaviour
         camera.targetTexture = null;
 
         File.WriteAllBytes(Define.PATH_NAME_SCREENSHOT, tex.EncodeToPNG());
+        RenderTexture.active = null;
+        Destroy(rtex);
+        Destroy(tex);
 
         //サムネイル
         StartCoroutine(CreateThumbnail());
@@ -191,6 +194,9 @@ public class StageInit : MonoBehaviour
         //保存
         string path_thumbnail = string.Format(Define.PATH_STAGE_THUMBNAIL, Singleton<GameManager>.Instance.Level);
         File.WriteAllBytes(path_thumbnail, tex.EncodeToPNG());
+        RenderTexture.active = null;
+        Destroy(rtex);
+        Destroy(tex);
 
         if (_Canvas != null)
         {

@@ -24,4 +24,15 @@ public class FadeTest : GameTest
         Play("press Start");
         Assert.NotNull(Find("Confirm"));
     }
+
+    [Fact]
+    public void AFadeStartedByAFinishedFadeKeepsItsOwnCallback()
+    {
+        Boot();
+        bool faded_in = false;
+        Singleton<FadeManager>.Instance.BlackOut(0.5f, () =>
+            Singleton<FadeManager>.Instance.BlackIn(0.5f, () => faded_in = true));
+        Play("wait 1.5");
+        Assert.True(faded_in);
+    }
 }

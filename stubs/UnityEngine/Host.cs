@@ -274,6 +274,8 @@ namespace UnityEngine
         private static void DestroyNow(Object obj)
         {
             if (obj.Destroyed) return;
+            // An asset such as a texture is only marked destroyed.
+            if (!(obj is GameObject) && !(obj is Component)) { obj.Destroyed = true; return; }
             GameObject go = obj as GameObject;
             if (go == null)
             {
