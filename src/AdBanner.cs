@@ -31,7 +31,7 @@ public class AdBanner : MonoBehaviour {
 		foreach (WebViewObject _web in _WebView) 
 		{
 			if (_web == null) continue;
-			if (Singleton<FadeManager>.Instance.IsTransition) continue;
+			if (Singleton<FadeManager>.Instance.IsTransitionDone) continue;
 			if (_web.IsVisible) _web.SetVisibility(false);
 		}
 	}

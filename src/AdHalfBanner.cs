@@ -15,7 +15,7 @@ public class AdHalfBanner : MonoBehaviour {
 	private void Update () 
 	{
 		if (_WebView != null) {
-			if (Singleton<FadeManager>.Instance.IsTransition) return;
+			if (Singleton<FadeManager>.Instance.IsTransitionDone) return;
 			if (_WebView.IsVisible) _WebView.SetVisibility(false);
 		}
 	}

@@ -16,7 +16,7 @@ public class AdHalfBannerMenu : MonoBehaviour {
 	private void Update () 
 	{
 		if (_WebView != null) {
-			if (Singleton<FadeManager>.Instance.IsTransition) return;
+			if (Singleton<FadeManager>.Instance.IsTransitionDone) return;
 			if (_WebView.IsVisible) _WebView.SetVisibility(false);
 		}
 	}

@@ -79,7 +79,7 @@ public class CustomScrollRect : ScrollRect
     private void Update()
     {
         //フェード中はスクロールできないように
-        vertical = Singleton<FadeManager>.Instance.IsTransition;
+        vertical = Singleton<FadeManager>.Instance.IsTransitionDone;
 
         //強制的にY座標を指定
         Vector2 pos = _Trans.anchoredPosition;

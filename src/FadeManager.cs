@@ -16,7 +16,7 @@ public class FadeManager : Singleton<FadeManager>
 
     private Texture2D Texture;
     private float FadeAlpha;
-    public bool IsTransition { get; set; }
+    public bool IsTransitionDone { get; set; }
 
     private bool IsFading;
     private Fade FadeState;
@@ -38,7 +38,7 @@ public class FadeManager : Singleton<FadeManager>
         Texture.SetPixel( 0, 0, Color.white );
         Texture.Apply();
 
-        IsTransition = true;
+        IsTransitionDone = true;
     }
 
     public void OnGUI()
@@ -69,7 +69,7 @@ public class FadeManager : Singleton<FadeManager>
 
             IsFading = false;
             if( FadeState == Fade.FadeIn ) {
-                IsTransition = true;
+                IsTransitionDone = true;
             }
 
             if( OnFinished != null ) {
@@ -102,7 +102,7 @@ public class FadeManager : Singleton<FadeManager>
 
         // A zero-length fade-in marks the transition done at once.
         if( sec <= 0 ) {
-            IsTransition = true;
+            IsTransitionDone = true;
         }
     }
 
@@ -114,6 +114,6 @@ public class FadeManager : Singleton<FadeManager>
         OnFinished = func;
         IsFading = true;
         // Stays false until a fade-in finishes.
-        IsTransition = false;
+        IsTransitionDone = false;
     }
 }

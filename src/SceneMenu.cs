@@ -136,8 +136,8 @@ public class SceneMenu : MonoBehaviour
 
   public void OnTouchStart()
   {
-    // Taps are ignored unless IsTransition is true.
-    if (! Singleton<FadeManager>.Instance.IsTransition) {return;}
+    // Taps are ignored while a transition runs.
+    if (! Singleton<FadeManager>.Instance.IsTransitionDone) {return;}
     if (Singleton<SaveManager>.Instance.Stage.ReleaseLevel <= SelectedIndex) { return; }
 
     Singleton<SoundManager>.Instance.PlaySe(SoundManager.Se.Decide);

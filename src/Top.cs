@@ -33,8 +33,8 @@ public class Top : MonoBehaviour
 
 	public void OnStart()
 	{
-		// Returns early unless the fade manager reports IsTransition, which blocks repeat taps.
-		if (!Singleton<FadeManager>.Instance.IsTransition)
+		// Returns early while a transition runs, which blocks repeat taps.
+		if (!Singleton<FadeManager>.Instance.IsTransitionDone)
 		{
 			return;
 		}
