@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    // Colliders on this layer take taps (Physics2D.OverlapPoint with mask 1024).
+    // Colliders on this layer take taps (Physics2D.OverlapPoint with Define.Layer.Touch).
     private const int LayerTouch = 10;
 
     //------------------------------------------------------------------

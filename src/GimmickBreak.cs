@@ -14,8 +14,8 @@ public class GimmickBreak : MonoBehaviour
         if( GameManager.Instance.IsLoading == false && Input.GetMouseButtonUp( 0 ) ) {
 
             Vector3 pos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
-            // Layer mask 1024 is layer 10; only colliders on that layer take taps.
-            Collider2D col = Physics2D.OverlapPoint( pos, 1024 );
+            // Only colliders on the touch layer (layer 10) take taps.
+            Collider2D col = Physics2D.OverlapPoint( pos, (int)Define.Layer.Touch );
 
             if( col ) {
 

@@ -18,7 +18,7 @@ public class GimmickPendulum : MonoBehaviour
         if( GameManager.Instance.IsLoading == false && Input.GetMouseButtonUp( 0 ) ) {
 
             Vector3 pos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
-            Collider2D col = Physics2D.OverlapPoint( pos, 1024 );
+            Collider2D col = Physics2D.OverlapPoint( pos, (int)Define.Layer.Touch );
 
             if( col ) {
 
