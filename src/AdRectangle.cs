@@ -61,7 +61,7 @@ public class AdRectangle : MonoBehaviour {
 			
 			_WebView[_Index].LoadURL (URL[_Index]);
 			
-			if ((int)Type == (int)AdType.Load) {		
+			if (Type == AdType.Load) {		
 				int x = Screen.width / 2 - Utility.ScalingWidth (X) / 2;
 				int y = Screen.height / 2 - Utility.ScalingHeight (Y) / 2;
 				if (Screen.width <= 1280) {
@@ -78,7 +78,7 @@ public class AdRectangle : MonoBehaviour {
 				} else {
 					// The right margin is 656 scaled by width over 1280, because 1256 − 600 = 656.
 					// A screen 960 wide gives 492.
-					float ratio = (float)Screen.width / (float)1280;
+					float ratio = (float)Screen.width / 1280;
 					_WebView[_Index].SetMargins (Utility.ScalingWidth(24), Utility.ScalingHeight(166), (int)((1256 - (X / 3 * 2)) * ratio), Utility.ScalingHeight(166)); 
 				}
 			}

@@ -6,8 +6,8 @@ public class Aspect : MonoBehaviour {
 		Camera cameraComponent = gameObject.GetComponent<Camera>();
 		cameraComponent.backgroundColor = Color.black;    
 
-		float targetaspect = (float)Define.BASE_SCREEN_H / (float)Define.BASE_SCREEN_W;
-		float windowaspect = (float)Screen.height / (float)Screen.width;
+		float targetaspect = (float)Define.BASE_SCREEN_H / Define.BASE_SCREEN_W;
+		float windowaspect = (float)Screen.height / Screen.width;
 		float scale;
 
 		// The base aspect is 1080/1920 = 0.5625. A 2340×1080 screen gives 0.46, so the width scale

@@ -11,7 +11,7 @@ public class StageButton : MonoBehaviour
 	/// <summary>
 	/// Static so the last scroll position survives reloading the scene.
 	/// </summary>
-	new private static float _ScrollPos = 0f;
+	private static float _ScrollPos = 0f;
 
 	private int SelectedIndex = -1;
 	private float _Speed = 1f;

@@ -26,13 +26,13 @@ public class Utility
 
   public static int ScalingWidth(int w)
   {
-    float rate = (float)Screen.width / (float)Define.BASE_SCREEN_W;
+    float rate = (float)Screen.width / Define.BASE_SCREEN_W;
     return (int)(rate * w);
   }
   
   public static int ScalingHeight(int h)
   {
-    float rate = (float)Screen.height / (float)Define.BASE_SCREEN_H;
+    float rate = (float)Screen.height / Define.BASE_SCREEN_H;
     return (int)(rate * h);
   }
   
