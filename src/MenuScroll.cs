@@ -150,9 +150,7 @@ public class MenuScroll : MonoBehaviour
         // selection 0, rest is 9, giving 3600 + _Offset.
         int idx = Menu.SelectedIndex + 1;
         int rest = Menu.StageMax - idx;
-        float anchorY = _PrefabHeight * rest + _Offset;
-
-        return anchorY;
+        return _PrefabHeight * rest + _Offset;
     }
 
     protected int GetScrollIndex()

@@ -197,8 +197,7 @@ public class SoundManager : Singleton<SoundManager>
             case VolumeFade.In:
                 // The timer runs from 0 to 1 over _BgmFadeTime seconds. A 2 s fade at 30 fps adds
                 // about 0.0167 per frame and reaches 1 after 60 frames.
-                float videAdd = 1 / _BgmFadeTime;
-                _BgmCurveTimer += Time.deltaTime * videAdd;
+                _BgmCurveTimer += Time.deltaTime * (1 / _BgmFadeTime);
 
                 // Clamping keeps Evaluate within the curve's 0–1 span and ends the fade.
                 if (_BgmCurveTimer >= 1)
@@ -212,8 +211,7 @@ public class SoundManager : Singleton<SoundManager>
                 break;
 
             case VolumeFade.Out:
-                float voloutdAdd = 1 / _BgmFadeTime;
-                _BgmCurveTimer += Time.deltaTime * voloutdAdd;
+                _BgmCurveTimer += Time.deltaTime * (1 / _BgmFadeTime);
 
                 if (_BgmCurveTimer >= 1)
                 {
