@@ -31,11 +31,11 @@ public class GimmickInvisibleAcceleration : MonoBehaviour
             rigid.angularVelocity = 0;
 
             // TargetPos is a world point; the direction is taken from the body's own position.
-            var targetPos = TargetPos - (Vector2)rigid.transform.position;
-            targetPos.Normalize();
-            targetPos *= Power;
+            var dir = TargetPos - (Vector2)rigid.transform.position;
+            dir.Normalize();
+            dir *= Power;
             
-            rigid.AddForce( targetPos, ForceMode2D.Impulse );
+            rigid.AddForce( dir, ForceMode2D.Impulse );
 
             if( IsTorque ) {
                 float f = Power / 3;

@@ -9,7 +9,7 @@ public class LifeManager : Singleton<LifeManager>
 {
     // 起動時の日時と、その時の Time.realtimeSinceStartup.
     public static DateTime BootupDate;
-    public static float RevBootupDate;
+    public static float BootupRealtime;
 
     public int Life { get { return Data.Life; } }
 
@@ -36,7 +36,7 @@ public class LifeManager : Singleton<LifeManager>
 
     public DateTime NowTime
     {
-        get { return BootupDate.AddSeconds( Time.realtimeSinceStartup - RevBootupDate ); }
+        get { return BootupDate.AddSeconds( Time.realtimeSinceStartup - BootupRealtime ); }
     }
 
     private SaveManager.GameData Data
@@ -53,7 +53,7 @@ public class LifeManager : Singleton<LifeManager>
 
         DontDestroyOnLoad( this.gameObject );
         BootupDate = DateTime.Now;
-        RevBootupDate = Time.realtimeSinceStartup;
+        BootupRealtime = Time.realtimeSinceStartup;
     }
 
     void Update()

@@ -31,7 +31,7 @@ public class MenuStageSelect : MenuScroll
     // at the bottom.
     for (int i = Menu.StageMax - 1; i >= 0; i--)
     {
-      int text = i + 1;
+      int level = i + 1;
       // The index is copied for the closure; capturing i would give every button the value it has
       // after the loop.
       int no = i;
@@ -42,10 +42,10 @@ public class MenuStageSelect : MenuScroll
       MenuStageFloor com = btn.GetComponent<MenuStageFloor>();
       com.Menu = Menu;
       com.Index = i;
-      com.SetText(text.ToString());
+      com.SetText(level.ToString());
       com.SetTextColor(Singleton<SaveManager>.Instance.Stage);
       com.SetButtonEnable(true);
-      com.SetUnlock(text <= Singleton<SaveManager>.Instance.Stage.EnterLevel);
+      com.SetUnlock(level <= Singleton<SaveManager>.Instance.Stage.EnterLevel);
       com.SetButtonAction(() =>
       {
         OnTouch(no);

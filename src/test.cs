@@ -20,7 +20,7 @@ public class test : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Wall-clock time rebuilt from the boot date plus seconds since boot.
-		TextNowTime.text = LifeManager.BootupDate.AddSeconds( Time.realtimeSinceStartup - LifeManager.RevBootupDate ).ToString();
+		TextNowTime.text = LifeManager.BootupDate.AddSeconds( Time.realtimeSinceStartup - LifeManager.BootupRealtime ).ToString();
 	}
 
 	public void OnCollisionEnter2D( Collision2D collision ) {
@@ -56,7 +56,7 @@ public class test : MonoBehaviour {
 		Plugins.CancelLocalNotification( Define.LOCAL_NOTIFICATION_NO );
 
 		// Schedules the notification 30 seconds after the current rebuilt time.
-		DateTime date = LifeManager.BootupDate.AddSeconds( Time.realtimeSinceStartup - LifeManager.RevBootupDate ).AddSeconds(30);
+		DateTime date = LifeManager.BootupDate.AddSeconds( Time.realtimeSinceStartup - LifeManager.BootupRealtime ).AddSeconds(30);
 		Plugins.SendLocalNotification( Utility.UnixMilliseconds( date ), Define.LOCAL_NOTIFICATION_NO, Define.APP_NAME, Define.LOCAL_NOTIFICATION_COMMENT );
 
 	}
